@@ -1,0 +1,8 @@
+namespace Lornevia.CommonAndInterfaces.Utility.Logging
+{
+    public enum MessageType
+    {
+        DEBUG,
+        ERROR
+    }
+}
