@@ -39,6 +39,8 @@ namespace Lornevia.ViewManagement.PrintMgr
             try
             {
                 printImage = image;
+                // Mono's dialogs leave their own controller on the document: each run starts anew.
+                printDocument.PrintController = new StandardPrintController();
 
                 if (preview)
                 {
