@@ -32,12 +32,13 @@ namespace Lornevia.ViewManagement.PrintMgr
 
         /// <summary>
         /// The image is kept in a field because PrintPage is raised later by the print or preview
-        /// run and reads it there; each call replaces the image of the previous one.
+        /// run and reads it there; each call disposes and replaces the image of the previous one.
         /// </summary>
         private void PrintImage(System.Drawing.Image image, bool preview)
         {
             try
             {
+                printImage?.Dispose();
                 printImage = image;
                 // Mono's dialogs leave their own controller on the document: each run starts anew.
                 printDocument.PrintController = new StandardPrintController();
@@ -47,6 +48,7 @@ namespace Lornevia.ViewManagement.PrintMgr
                     PrintPreviewDialog printPreviewDialog = new PrintPreviewDialog();
                     printPreviewDialog.Document = printDocument;
                     printPreviewDialog.ShowDialog();
+                    printPreviewDialog.Dispose();
                 }
                 else
                 {
