@@ -81,8 +81,8 @@ namespace Lornevia.ViewManagement.PrintMgr
                 width = e.MarginBounds.Width;
                 height = e.MarginBounds.Height;
 
-                double pageAspect = (double)width / (double)height;
-                double imageAspect = (double)printImage.Width / (double)printImage.Height;
+                double pageAspect = (double)width / height;
+                double imageAspect = (double)printImage.Width / printImage.Height;
 
                 // Fit inside the margin box keeping the image's aspect ratio: a wider page than
                 // image pins height and shrinks width, otherwise width is pinned and height
