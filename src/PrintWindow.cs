@@ -34,7 +34,7 @@ namespace Lornevia.ViewManagement.PrintMgr
         /// The image is kept in a field because PrintPage is raised later by the print or preview
         /// run and reads it there; each call disposes and replaces the image of the previous one.
         /// </summary>
-        private void PrintImage(System.Drawing.Image image, bool preview)
+        private void PrintImage(Image image, bool preview)
         {
             try
             {
@@ -67,7 +67,7 @@ namespace Lornevia.ViewManagement.PrintMgr
             }
         }
 
-        private void printDocument_PrintPage(System.Object sender, PrintPageEventArgs e)
+        private void printDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             if (printImage != null)
             {
